@@ -1,0 +1,11 @@
+namespace ZaldeLio
+{
+    /// <summary>
+    /// Plugins and icons form one group, and palettes form the other.
+    /// </summary>
+    enum ZaldeLioFiles
+    {
+        PluginsAndIcons,
+        Palettes
+    }
+}
