@@ -60,7 +60,7 @@ namespace ZaldeLio
                 {
                     throw new SuVersionNotSupportedException(moVersion.SoftwareName, moVersion.MajorVersion, moVersion.MinorVersion, moVersion.Bitness());
                 }
-                if (eFiles == ZaldeLioFiles.Plugins)
+                if (eFiles == ZaldeLioFiles.PluginsAndIcons)
                 {
                     InstallFiles(moPlugin.FileNames, moPlugin.GetSrcDir(), moVersion.GetPluginsDestDir(), moVersion.CreatePluginsDestDir);
                     if (moPlugin.HasIcons)
@@ -95,7 +95,7 @@ namespace ZaldeLio
         /// </summary>
         public bool IsInstallFilesForVersionNeeded(SuDesignerSoftwareVersionMo moVersion, ZaldeLioFiles eFiles)
         {
-            if (eFiles == ZaldeLioFiles.Plugins)
+            if (eFiles == ZaldeLioFiles.PluginsAndIcons)
             {
                 return true;
             }

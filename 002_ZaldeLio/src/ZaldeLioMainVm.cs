@@ -131,7 +131,7 @@ namespace ZaldeLio
                 {
                     // Pass 0 installs plugins and pass 1 palettes. Each result is logged
                     // separately, so a palette failure does not hide a plugin success.
-                    ZaldeLioFiles eFile = i == 0 ? ZaldeLioFiles.Plugins : ZaldeLioFiles.Palettes;
+                    ZaldeLioFiles eFile = i == 0 ? ZaldeLioFiles.PluginsAndIcons : ZaldeLioFiles.Palettes;
                     bool bPalettes            = i > 0;
                     SuFileInstallerMo moFileInstaller = new SuFileInstallerMo(_pluginsFactory);
                     if (!moFileInstaller.IsInstallFilesForVersionNeeded(moVersion, eFile))

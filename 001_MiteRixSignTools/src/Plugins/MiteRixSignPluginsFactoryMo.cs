@@ -76,7 +76,7 @@ namespace MiteRixSignTools.Plugins
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
                 FileNames = new List<string>() { _strAiCc2022PluginName },
-                Bitness = SuDesignerSoftwareBitness.x32,
+                Bitness = SuDesignerSoftwareBitness.TYPE_32bit,
                 MinMajorVersion = _iAiCC2022MinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iAiCC2022MinMinorVersion,
@@ -87,7 +87,7 @@ namespace MiteRixSignTools.Plugins
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
                 FileNames = new List<string>() { _strAiCc2022PluginName },
-                Bitness = SuDesignerSoftwareBitness.x64,
+                Bitness = SuDesignerSoftwareBitness.TYPE_64bit,
                 MinMajorVersion = _iAiCC2022MinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iAiCC2022MinMinorVersion,
@@ -100,7 +100,7 @@ namespace MiteRixSignTools.Plugins
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
                 FileNames = new List<string>() { _strAiCc2018PluginName },
-                Bitness = SuDesignerSoftwareBitness.x32,
+                Bitness = SuDesignerSoftwareBitness.TYPE_32bit,
                 MinMajorVersion = _iAiCc2018MinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iAiCc2018MinMinorVersion,
@@ -111,7 +111,7 @@ namespace MiteRixSignTools.Plugins
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
                 FileNames = new List<string>() { _strAiCc2018PluginName },
-                Bitness = SuDesignerSoftwareBitness.x64,
+                Bitness = SuDesignerSoftwareBitness.TYPE_64bit,
                 MinMajorVersion = _iAiCc2018MinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iAiCc2018MinMinorVersion,
@@ -124,7 +124,7 @@ namespace MiteRixSignTools.Plugins
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
                 FileNames = new List<string>() { _strAiCcPluginName },
-                Bitness = SuDesignerSoftwareBitness.x32,
+                Bitness = SuDesignerSoftwareBitness.TYPE_32bit,
                 MinMajorVersion = _iAiCcMinMajorVersion,
                 MaxMajorVersion = 21,
                 MinMinorVersion = _iAiCcMinMinorVersion,
@@ -135,7 +135,7 @@ namespace MiteRixSignTools.Plugins
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
                 FileNames = new List<string>() { _strAiCcPluginName },
-                Bitness = SuDesignerSoftwareBitness.x64,
+                Bitness = SuDesignerSoftwareBitness.TYPE_64bit,
                 MinMajorVersion = _iAiCcMinMajorVersion,
                 MaxMajorVersion = 21,
                 MinMinorVersion = _iAiCcMinMinorVersion,
@@ -148,24 +148,24 @@ namespace MiteRixSignTools.Plugins
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
                 FileNames = new List<string>() { _strCorelPluginName },
-                Bitness = SuDesignerSoftwareBitness.x64,
+                Bitness = SuDesignerSoftwareBitness.TYPE_64bit,
                 MinMajorVersion = _iCorelMinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iCorelMinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.Corel,
+                Software = SuDesignerSoftware.CorelDRAW,
                 IconFileNames = new List<string>() { _strCorelIconFileName1, _strCorelIconFileName2, _strCorelIconFileName3, _strCorelIconFileName4, _strCorelIconFileName5, _strCorelIconFileName6 }
             });
 
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
                 FileNames = new List<string>() { _strCorelPluginName },
-                Bitness = SuDesignerSoftwareBitness.x32,
+                Bitness = SuDesignerSoftwareBitness.TYPE_32bit,
                 MinMajorVersion = _iCorelMinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iCorelMinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.Corel,
+                Software = SuDesignerSoftware.CorelDRAW,
                 IconFileNames = new List<string>() { _strCorelIconFileName1, _strCorelIconFileName2, _strCorelIconFileName3, _strCorelIconFileName4, _strCorelIconFileName5, _strCorelIconFileName6 }
             });
 
@@ -184,7 +184,7 @@ namespace MiteRixSignTools.Plugins
                     _strInkscapeTemplatePluginName,
                     _strInkscapeTemplateInxName
                 }, 
-                Bitness = SuDesignerSoftwareBitness.x86Or64,
+                Bitness = SuDesignerSoftwareBitness.TYPE_indifferent,
                 MinMajorVersion = _iInkscapeMinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iInkscapeMinMinorVersion,

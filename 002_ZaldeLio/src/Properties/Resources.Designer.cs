@@ -120,7 +120,7 @@ namespace ZaldeLio.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No {0}  {1} {2} plugin available.
+        ///   Looks up a localized string similar to No {0} {1} plugin available.
         /// </summary>
         public static string Error_VersionNotSupported {
             get {
@@ -156,7 +156,7 @@ namespace ZaldeLio.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Installing {0} palettes for {1} {2}... .
+        ///   Looks up a localized string similar to Installing palettes for {0} {1}....
         /// </summary>
         public static string Log_InstallingPalettes {
             get {
@@ -165,7 +165,7 @@ namespace ZaldeLio.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Installing {0} plugins for {1} {2}... .
+        ///   Looks up a localized string similar to Installing plugins for {0} {1}....
         /// </summary>
         public static string Log_InstallingPlugin {
             get {

@@ -88,24 +88,24 @@ namespace MiteRixProduceTools.Plugins
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strAiCc2022PluginName },
-                Bitness = SuDesignerSoftwareBitness.X86,
+                Bitness = SuDesignerSoftwareBitness.TYPE_32bit,
                 MinMajorVersion = _iAiCC2022MinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iAiCC2022MinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.AiCC,
+                Software = SuDesignerSoftware.AdobeIllustrator,
                 PaletteFileNames = new List<string> { _strAiPaletteFileName1, _strAiPaletteFileName2 }
             });
             // Same file and range as the X86 entry above; only the bitness differs.
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strAiCc2022PluginName },
-                Bitness = SuDesignerSoftwareBitness.X64,
+                Bitness = SuDesignerSoftwareBitness.TYPE_64bit,
                 MinMajorVersion = _iAiCC2022MinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iAiCC2022MinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.AiCC,
+                Software = SuDesignerSoftware.AdobeIllustrator,
                 PaletteFileNames = new List<string> { _strAiPaletteFileName1, _strAiPaletteFileName2 }
             });
 
@@ -113,24 +113,24 @@ namespace MiteRixProduceTools.Plugins
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strAiCc2018PluginName },
-                Bitness = SuDesignerSoftwareBitness.X86,
+                Bitness = SuDesignerSoftwareBitness.TYPE_32bit,
                 MinMajorVersion = _iAiCc2018MinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iAiCc2018MinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.AiCC,
+                Software = SuDesignerSoftware.AdobeIllustrator,
                 PaletteFileNames = new List<string> { _strAiPaletteFileName1, _strAiPaletteFileName2 }
             });
             // Same file and range as the X86 CC 2018 entry; only the bitness differs.
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strAiCc2018PluginName },
-                Bitness = SuDesignerSoftwareBitness.X64,
+                Bitness = SuDesignerSoftwareBitness.TYPE_64bit,
                 MinMajorVersion = _iAiCc2018MinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iAiCc2018MinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.AiCC,
+                Software = SuDesignerSoftware.AdobeIllustrator,
                 PaletteFileNames = new List<string> { _strAiPaletteFileName1, _strAiPaletteFileName2 }
             });
 
@@ -138,12 +138,12 @@ namespace MiteRixProduceTools.Plugins
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strAiCcPluginName },
-                Bitness = SuDesignerSoftwareBitness.X86,
+                Bitness = SuDesignerSoftwareBitness.TYPE_32bit,
                 MinMajorVersion = _iAiCcMinMajorVersion,
                 MaxMajorVersion = 21,
                 MinMinorVersion = _iAiCcMinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.AiCC,
+                Software = SuDesignerSoftware.AdobeIllustrator,
                 PaletteFileNames = new List<string> { _strAiPaletteFileName1, _strAiPaletteFileName2 }
             });
             // MaxMajorVersion is a literal 21 rather than a constant; it has to stay one below the
@@ -151,12 +151,12 @@ namespace MiteRixProduceTools.Plugins
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strAiCcPluginName },
-                Bitness = SuDesignerSoftwareBitness.X64,
+                Bitness = SuDesignerSoftwareBitness.TYPE_64bit,
                 MinMajorVersion = _iAiCcMinMajorVersion,
                 MaxMajorVersion = 21,
                 MinMinorVersion = _iAiCcMinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.AiCC,
+                Software = SuDesignerSoftware.AdobeIllustrator,
                 PaletteFileNames = new List<string> { _strAiPaletteFileName1, _strAiPaletteFileName2 }
             });
 
@@ -164,12 +164,12 @@ namespace MiteRixProduceTools.Plugins
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strCorelPluginName },
-                Bitness = SuDesignerSoftwareBitness.X64,
+                Bitness = SuDesignerSoftwareBitness.TYPE_64bit,
                 MinMajorVersion = _iCorelMinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iCorelMinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.Corel,
+                Software = SuDesignerSoftware.CorelDRAW,
                 IconFileNames = new List<string> { _strCorelIconFileName1, _strCorelIconFileName2, _strCorelIconFileName3 },
                 PaletteFileNames = new List<string> { _strCorelPaletteFileName1 }
             });
@@ -178,12 +178,12 @@ namespace MiteRixProduceTools.Plugins
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strCorelPluginName },
-                Bitness = SuDesignerSoftwareBitness.X86,
+                Bitness = SuDesignerSoftwareBitness.TYPE_32bit,
                 MinMajorVersion = _iCorelMinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iCorelMinMinorVersion,
                 MaxMinorVersion = int.MaxValue,
-                Software = SuDesignerSoftware.Corel,
+                Software = SuDesignerSoftware.CorelDRAW,
                 IconFileNames = new List<string> { _strCorelIconFileName1, _strCorelIconFileName2, _strCorelIconFileName3 },
                 PaletteFileNames = new List<string> { _strCorelPaletteFileName1 }
             });
@@ -192,7 +192,7 @@ namespace MiteRixProduceTools.Plugins
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strInkscapeOposCamRegmarkPluginName, _strInkscapeOposCamRegmarkInxName, _strInkscapeTemplatePluginName, _strInkscapeTemplateInxName },
-                Bitness = SuDesignerSoftwareBitness.NoRelevant,
+                Bitness = SuDesignerSoftwareBitness.TYPE_indifferent,
                 MinMajorVersion = _iInkscapeMinMajorVersion,
                 MaxMajorVersion = int.MaxValue,
                 MinMinorVersion = _iInkscapeMinMinorVersion,
