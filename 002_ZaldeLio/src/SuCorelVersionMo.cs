@@ -120,7 +120,7 @@ namespace ZaldeLio
                     {
                         if (reg == null)
                         {
-                            break;
+                            continue;
                         }
                         // The first subkey containing "CorelDRAW", in enumeration order, decides
                         // where version keys are read from.
