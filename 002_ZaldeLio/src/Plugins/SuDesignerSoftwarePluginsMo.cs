@@ -22,9 +22,10 @@ namespace ZaldeLio.Plugins
 
         #region INTERNAL FUNCTIONS
         /// <summary>
-        /// The first match in insertion order wins, so add narrower ranges first. The minor range
-        /// is checked separately from the major one. With min 1.0 and max 2.5, version 1.7 is
-        /// rejected because 7 &gt; 5. Bitness must be equal, with no fallback to indifferent.
+        /// The first match in insertion order wins, so add narrower ranges first. Major and minor
+        /// are compared as a pair, so a minor bound counts only at its own major number: with min
+        /// 1.0 and max 2.5, version 1.7 is accepted. Bitness must be equal, with no fallback to
+        /// indifferent.
         /// Returns null when nothing matches.
         /// </summary>
         internal SuDesignerSoftwarePluginMo GetPluginForVersion(SuDesignerSoftwareVersionMo moVersion)
@@ -32,8 +33,8 @@ namespace ZaldeLio.Plugins
             foreach (SuDesignerSoftwarePluginMo moPlugin in _plugins)
             {
                 if (moPlugin.Software == moVersion.Software &&
-                    moVersion.MajorVersion >= moPlugin.MinMajorVersion && moVersion.MajorVersion <= moPlugin.MaxMajorVersion &&
-                    moVersion.MinorVersion >= moPlugin.MinMinorVersion && moVersion.MinorVersion <= moPlugin.MaxMinorVersion &&
+                    (moVersion.MajorVersion > moPlugin.MinMajorVersion || moVersion.MajorVersion == moPlugin.MinMajorVersion && moVersion.MinorVersion >= moPlugin.MinMinorVersion) &&
+                    (moVersion.MajorVersion < moPlugin.MaxMajorVersion || moVersion.MajorVersion == moPlugin.MaxMajorVersion && moVersion.MinorVersion <= moPlugin.MaxMinorVersion) &&
                     moVersion.Bitness() == moPlugin.Bitness)
                     return moPlugin;
             }
