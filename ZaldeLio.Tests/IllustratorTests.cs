@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Reflection.Emit;
 using MiteRixProduceTools.Plugins;
 using Xunit;
+using ZaldeLio.Helper_classes;
 
 namespace ZaldeLio.Tests
 {
@@ -59,6 +60,11 @@ namespace ZaldeLio.Tests
         public void MissingIllustratorFoldersFailWithTheirMessage()
         {
             SuDesignerSoftwareVersionMo moVersion = FindIllustrator();
+            string strExePath = Path.Combine(_strInstallationDir, "Support Files/Contents/Windows/Illustrator.exe");
+            byte[] abExe = File.ReadAllBytes(strExePath);
+            File.WriteAllText(strExePath, "not an executable");
+            Assert.Throws<SuException>(() => moVersion.Bitness());
+            File.WriteAllBytes(strExePath, abExe);
             TestMachine.WriteFiles(TestMachine.Source("Plugins/Adobe Illustrator/plugins32"), "MiteRixProduceAiCC2022Plugin.aip");
             TestMachine.WriteFiles(TestMachine.Source("Palettes/Adobe Illustrator"), "Methods.ase", "CutContour_Methods.ase");
             SuFileInstallerMo moInstaller = new SuFileInstallerMo(new MiteRixProducePluginsFactoryMo());

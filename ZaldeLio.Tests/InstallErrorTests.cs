@@ -20,6 +20,7 @@ namespace ZaldeLio.Tests
             SuDesignerSoftwareVersionMo moInkscape = SuInkscapeVersionMo.GetInstalledInkscapeVersions().First();
             Assert.False(moInstaller.InstallFilesForVersion(moInkscape, ZaldeLioFiles.PluginsAndIcons, out strError));
             Assert.Equal("No Inkscape 1.0 plugin available", strError);
+            Assert.False(moInstaller.IsInstallFilesForVersionNeeded(moInkscape, ZaldeLioFiles.Palettes));
 
             SuDesignerSoftwareVersionMo moCorel = SuCorelVersionMo.GetInstalledCorelVersions()
                 .Single(v => v.Bitness() == SuDesignerSoftwareBitness.TYPE_64bit);

@@ -90,8 +90,8 @@ namespace ZaldeLio
         }
 
         /// <summary>
-        /// Plugins are always attempted. Palettes are attempted only when the matching plugin
-        /// provides them.
+        /// Plugins are always attempted. Palettes are attempted only when a plugin matches the
+        /// version and provides them.
         /// </summary>
         public bool IsInstallFilesForVersionNeeded(SuDesignerSoftwareVersionMo moVersion, ZaldeLioFiles eFiles)
         {
@@ -99,7 +99,8 @@ namespace ZaldeLio
             {
                 return true;
             }
-            if (eFiles == ZaldeLioFiles.Palettes && _pluginsAvailable.GetPluginForVersion(moVersion).HasPalettes)
+            SuDesignerSoftwarePluginMo moPlugin = _pluginsAvailable.GetPluginForVersion(moVersion);
+            if (eFiles == ZaldeLioFiles.Palettes && moPlugin != null && moPlugin.HasPalettes)
             {
                 return true;
             }

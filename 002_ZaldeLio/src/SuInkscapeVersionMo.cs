@@ -96,30 +96,33 @@ namespace ZaldeLio
                     {
                         foreach (string strSubKeyName in regUninstallRootKey.GetSubKeyNames())
                         {
-                            RegistryKey regUnInstallSubKey = regUninstallRootKey.OpenSubKey(strSubKeyName);
-                            // Only an entry whose DisplayName equals "Inkscape" exactly, case
-                            // included, counts.
-                            if (!Equals(regUnInstallSubKey.GetValue("DisplayName"), "Inkscape"))
+                            using (RegistryKey regUnInstallSubKey = regUninstallRootKey.OpenSubKey(strSubKeyName))
                             {
-                                continue;
-                            }
-                            string strDisplayVersion = regUnInstallSubKey.GetValue("DisplayVersion") as string;
-                            if (string.IsNullOrWhiteSpace(strDisplayVersion))
-                            {
-                                continue;
-                            }
-                            // A DisplayVersion of "0.92.4" gives major 0 and minor 92.
-                            string[] astrDisplayVersion = strDisplayVersion.Split('.');
-                            int iMajorVersion = Convert.ToInt32(astrDisplayVersion[0]);
-                            int iMinorVersion = Convert.ToInt32(astrDisplayVersion[1]);
-                            try
-                            {
-                                // InstallLocation becomes the base folder for GetPluginsDestDir.
-                                string strInkscapeExePath = Convert.ToString(regUnInstallSubKey.GetValue("InstallLocation"));
-                                lstVersions.Add(new SuInkscapeVersionMo(iMajorVersion, iMinorVersion, strInkscapeExePath));
-                            }
-                            catch (Exception)
-                            {
+                                // Only an entry whose DisplayName equals "Inkscape" exactly, case
+                                // included, counts.
+                                if (!Equals(regUnInstallSubKey.GetValue("DisplayName"), "Inkscape"))
+                                {
+                                    continue;
+                                }
+                                string strDisplayVersion = regUnInstallSubKey.GetValue("DisplayVersion") as string;
+                                if (string.IsNullOrWhiteSpace(strDisplayVersion))
+                                {
+                                    continue;
+                                }
+                                try
+                                {
+                                    // A DisplayVersion of "0.92.4" gives major 0 and minor 92; one
+                                    // that does not parse leaves the entry out.
+                                    string[] astrDisplayVersion = strDisplayVersion.Split('.');
+                                    int iMajorVersion = Convert.ToInt32(astrDisplayVersion[0]);
+                                    int iMinorVersion = Convert.ToInt32(astrDisplayVersion[1]);
+                                    // InstallLocation becomes the base folder for GetPluginsDestDir.
+                                    string strInkscapeExePath = Convert.ToString(regUnInstallSubKey.GetValue("InstallLocation"));
+                                    lstVersions.Add(new SuInkscapeVersionMo(iMajorVersion, iMinorVersion, strInkscapeExePath));
+                                }
+                                catch (Exception)
+                                {
+                                }
                             }
                         }
                     }

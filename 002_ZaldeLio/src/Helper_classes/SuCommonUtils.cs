@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -21,19 +22,22 @@ namespace ZaldeLio.Helper_classes
         #endregion
 
         #region FUNCTIONS: EXTERNAL
-        [DllImport("kernel32.dll")]
+        [DllImport("kernel32.dll", SetLastError = true)]
         private static extern bool GetBinaryType(string lpApplicationName, out BinaryType lpBinaryType);
         #endregion
 
         #region INTERNAL FUNCTIONS
         /// <summary>
         /// True only when the reported type is SCS_32BIT_BINARY, so 64-bit and DOS executables give
-        /// false.
+        /// false. A file that is not an executable throws.
         /// </summary>
         public static bool Is32BitExe(string strExePath)
         {
             BinaryType binaryType;
-            GetBinaryType(strExePath, out binaryType);
+            if (!GetBinaryType(strExePath, out binaryType))
+            {
+                throw new Win32Exception(Marshal.GetLastWin32Error());
+            }
             return binaryType == BinaryType.SCS_32BIT_BINARY;
         }
 
