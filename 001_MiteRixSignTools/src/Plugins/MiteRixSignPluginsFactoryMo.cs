@@ -71,7 +71,7 @@ namespace MiteRixSignTools.Plugins
         {
             SuDesignerSoftwarePluginsMo availablePlugins = new SuDesignerSoftwarePluginsMo();
 
-            // Each Illustrator plugin is listed twice, once for x32 and once for x64, with the
+            // Each Illustrator plugin is listed twice, once for 32-bit and once for 64-bit, with the
             // same file and range. Dropping one copy leaves that build without an add-in.
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
@@ -143,8 +143,8 @@ namespace MiteRixSignTools.Plugins
                 Software = SuDesignerSoftware.AdobeIllustrator
             });
 
-            // Both Corel builds get the same plugin file and the same six icons. Keep the x64 and
-            // x32 entries in step when changing either one.
+            // Both Corel builds get the same plugin file and the same six icons. Keep the 64-bit and
+            // 32-bit entries in step when changing either one.
             availablePlugins.Add(new SuDesignerSoftwarePluginMo()
             {
                 FileNames = new List<string>() { _strCorelPluginName },

@@ -80,7 +80,7 @@ namespace MiteRixProduceTools.Plugins
         /// </summary>
         public SuDesignerSoftwarePluginsMo GetAvailablePlugins()
         {
-            // Each Illustrator and Corel add-in is added once per bitness, X86 and X64, with the
+            // Each Illustrator and Corel add-in is added once per bitness, 32-bit and 64-bit, with the
             // same file names, so a new version range needs both entries.
             SuDesignerSoftwarePluginsMo plugins = new SuDesignerSoftwarePluginsMo();
 
@@ -96,7 +96,7 @@ namespace MiteRixProduceTools.Plugins
                 Software = SuDesignerSoftware.AdobeIllustrator,
                 PaletteFileNames = new List<string> { _strAiPaletteFileName1, _strAiPaletteFileName2 }
             });
-            // Same file and range as the X86 entry above; only the bitness differs.
+            // Same file and range as the 32-bit entry above; only the bitness differs.
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strAiCc2022PluginName },
@@ -121,7 +121,7 @@ namespace MiteRixProduceTools.Plugins
                 Software = SuDesignerSoftware.AdobeIllustrator,
                 PaletteFileNames = new List<string> { _strAiPaletteFileName1, _strAiPaletteFileName2 }
             });
-            // Same file and range as the X86 CC 2018 entry; only the bitness differs.
+            // Same file and range as the 32-bit CC 2018 entry; only the bitness differs.
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
                 FileNames = new List<string> { _strAiCc2018PluginName },
@@ -173,7 +173,7 @@ namespace MiteRixProduceTools.Plugins
                 IconFileNames = new List<string> { _strCorelIconFileName1, _strCorelIconFileName2, _strCorelIconFileName3 },
                 PaletteFileNames = new List<string> { _strCorelPaletteFileName1 }
             });
-            // The Corel entries list X64 before X86, unlike the Illustrator ones; this only
+            // The Corel entries list 64-bit before 32-bit, unlike the Illustrator ones; this only
             // changes their order in the list.
             plugins.Add(new SuDesignerSoftwarePluginMo
             {
