@@ -17,7 +17,7 @@ namespace ZaldeLio
         private const string _strInkscapePalettesDestSubDir = @"inkscape\palettes";
         private const string _strInkscapePluginsDestSubDir  = @"share\inkscape\extensions";
 
-        private readonly string _strInkscapeExePath;
+        private readonly string _strInkscapeInstallationDir;
 
         /// <summary>
         /// The stored path is the InstallLocation directory value, not an executable file.
@@ -26,7 +26,7 @@ namespace ZaldeLio
         {
             try
             {
-                return _strInkscapeExePath;
+                return _strInkscapeInstallationDir;
             }
             catch (Exception e)
             {
@@ -35,10 +35,10 @@ namespace ZaldeLio
         }
 
         protected SuInkscapeVersionMo(int iMajorVersion, int iMinorVersion,
-                                      string strInkscapeExePath)
+                                      string strInkscapeInstallationDir)
             : base(iMajorVersion, iMinorVersion)
         {
-            _strInkscapeExePath = strInkscapeExePath;
+            _strInkscapeInstallationDir = strInkscapeInstallationDir;
         }
 
         /// <summary>
@@ -117,8 +117,8 @@ namespace ZaldeLio
                                     int iMajorVersion = Convert.ToInt32(astrDisplayVersion[0]);
                                     int iMinorVersion = Convert.ToInt32(astrDisplayVersion[1]);
                                     // InstallLocation becomes the base folder for GetPluginsDestDir.
-                                    string strInkscapeExePath = Convert.ToString(regUnInstallSubKey.GetValue("InstallLocation"));
-                                    lstVersions.Add(new SuInkscapeVersionMo(iMajorVersion, iMinorVersion, strInkscapeExePath));
+                                    string strInkscapeInstallationDir = Convert.ToString(regUnInstallSubKey.GetValue("InstallLocation"));
+                                    lstVersions.Add(new SuInkscapeVersionMo(iMajorVersion, iMinorVersion, strInkscapeInstallationDir));
                                 }
                                 catch (Exception)
                                 {
