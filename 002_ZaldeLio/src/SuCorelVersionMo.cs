@@ -59,8 +59,7 @@ namespace ZaldeLio
         /// </summary>
         public override string GetPalettesDestDir()
         {
-            string strReturnValue = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), _strCorelPalettesDestSubDir);
-            return strReturnValue;
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), _strCorelPalettesDestSubDir);
         }
 
         /// <summary>
